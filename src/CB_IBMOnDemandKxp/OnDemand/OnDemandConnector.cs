@@ -120,7 +120,7 @@ namespace CB_IBMOnDemandKxp.OnDemand
             // Writes to a ".tmp" file; the ".ind" name and the empty marker file appear only in
             // CloseArd on success.
             m_ArdStream = System.IO.File.Open(m_ArdFullFileName + ".tmp", System.IO.FileMode.Create);
-            m_ArdWriter = new StreamWriter(m_ArdStream, System.Text.Encoding.GetEncoding(System.Text.Encoding.Default.CodePage));
+            m_ArdWriter = new StreamWriter(m_ArdStream, System.Text.Encoding.GetEncoding(m_CodePage));
 
             m_ArdWriter.WriteLine("COMMENT:");
             m_ArdWriter.WriteLine("COMMENT: DorreNia IBM Content Manager OnDemand Export Connector, Version = " + Utilities.GetAssemblyVersion(this.GetType()));

@@ -40,7 +40,7 @@ namespace CB_IBMOnDemandKxp_3._3
         }
         public string Name { get { return "IBM CMOD"; } }
         public string Description { get { return "Export to IBM Content Manager OnDemand"; } }
-        public ReleaseMode WorkingMode { get { return ReleaseMode.rmSinglePage; } }
+        public ReleaseMode WorkingMode { get { return ReleaseMode.rmMultiPage; } }
         public bool IsSupported(ReleaseMode mode)
         {
             return (mode == this.WorkingMode);

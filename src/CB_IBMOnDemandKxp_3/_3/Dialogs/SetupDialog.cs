@@ -10,8 +10,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Kofax.Eclipse.Base;
-using GALRANIA;
-using GALRANIA.Common;
+using CB.Common;
 
 
 namespace CB_IBMOnDemandKxp_3._3.Dialogs
