@@ -81,7 +81,7 @@ namespace ExportHost
         }
 
         /// <summary>
-        /// Each pixel becomes black where its brightness is below half, else white.
+        /// Each pixel becomes black where its luminance is below half, else white.
         /// </summary>
         private static void ToBlackAndWhite(Bitmap bitmap)
         {
@@ -94,7 +94,8 @@ namespace ExportHost
                 for (int i = 0; i < pixels.Length; i++)
                 {
                     Color color = Color.FromArgb(pixels[i]);
-                    pixels[i] = (color.GetBrightness() < 0.5f ? Color.Black : Color.White).ToArgb();
+                    int luminance = (299 * color.R + 587 * color.G + 114 * color.B) / 1000;
+                    pixels[i] = (luminance < 128 ? Color.Black : Color.White).ToArgb();
                 }
                 Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
             }
