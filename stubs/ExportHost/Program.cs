@@ -25,7 +25,7 @@ namespace ExportHost
             try
             {
                 IReleaseScript2 script = LoadConnector();
-                if (1 == args.Length && "info" == args[0])
+                if (1 <= args.Length && "info" == args[0])
                 {
                     Info(script);
                 }
