@@ -18,16 +18,14 @@ namespace ExportHost
         public FolderBatch(string folder)
         {
             Name = Path.GetFileName(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar));
-            List<string> labels = new List<string>();
             foreach (string documentFolder in SortedByName(Directory.GetDirectories(folder)))
             {
                 FolderDocument document = new FolderDocument(m_Documents.Count + 1, documentFolder);
                 m_Documents.Add(document);
                 foreach (KeyValuePair<string, string> field in document.Fields)
                 {
-                    if (!labels.Contains(field.Key))
+                    if (!m_IndexFields.Exists(indexField => indexField.Label == field.Key))
                     {
-                        labels.Add(field.Key);
                         m_IndexFields.Add(new IndexField(field.Key));
                     }
                 }
