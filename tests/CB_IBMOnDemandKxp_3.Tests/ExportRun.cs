@@ -36,6 +36,7 @@ namespace CB_IBMOnDemandKxp_3.Tests
         }
 
         internal string BatchFolder { get { return Path.Combine(Root, "batch"); } }
+        internal string SettingsFile { get { return Path.Combine(Root, "settings.bin"); } }
 
         internal static int TempFolderCount
         {
@@ -64,12 +65,11 @@ namespace CB_IBMOnDemandKxp_3.Tests
 
         internal void Release()
         {
-            string settingsFile = Path.Combine(Root, "settings.bin");
-            using (Stream output = File.Create(settingsFile))
+            using (Stream output = File.Create(SettingsFile))
             {
                 Settings.Serialize(ExportConnector.StringId, output);
             }
-            Program.Release(new ExportConnector(), settingsFile, new FolderBatch(BatchFolder));
+            Program.Release(new ExportConnector(), SettingsFile, new FolderBatch(BatchFolder));
         }
 
         /// <summary>
