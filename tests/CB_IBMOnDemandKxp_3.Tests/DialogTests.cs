@@ -13,11 +13,16 @@ namespace CB_IBMOnDemandKxp_3.Tests
     public class DialogTests
     {
         [Fact]
-        public void SetupRefusesAnEmptyApplicationThenSavesWhatWasEntered()
+        public void SetupRefusesAnUnpickedFileTypeAndAnEmptyApplicationThenSavesWhatWasEntered()
         {
             using (ExportRun run = new ExportRun())
             {
                 run.AddDocument("doc1", 1, "Name=Ann", "Account=17");
+                // A saved file type that the host doesn't offer leaves none picked.
+                run.Settings.FileType = Guid.NewGuid();
+                run.Settings.Application = string.Empty;
+                run.SaveSettings();
+                Guid tiff = new TiffConverter(null).Id;
 
                 ModalAnswers.Run(
                     () => Program.Setup(new ExportConnector(), run.SettingsFile, new FolderBatch(run.BatchFolder)),
@@ -32,6 +37,16 @@ namespace CB_IBMOnDemandKxp_3.Tests
                         dialog.DeleteImported = true;
                         dialog.IndexFieldMapping = run.Settings.IndexFieldMapping;
                         return dialog.AcceptButton;
+                    },
+                    messageBox =>
+                    {
+                        Assert.Equal("The image file type is not defined.", ModalAnswers.MessageText(messageBox));
+                        return messageBox.AcceptButton;
+                    },
+                    form =>
+                    {
+                        ((SetupDialog)form).FileType = tiff;
+                        return form.AcceptButton;
                     },
                     messageBox =>
                     {
@@ -53,6 +68,7 @@ namespace CB_IBMOnDemandKxp_3.Tests
                 Assert.Equal(run.Settings.IndexFilePath, saved.IndexFilePath);
                 Assert.Equal("GRP", saved.ApplicationGroup);
                 Assert.Equal("APP", saved.Application);
+                Assert.Equal(tiff, saved.FileType);
                 Assert.Equal(850, saved.CodePage);
                 Assert.False(saved.ArdPerBatch);
                 Assert.True(saved.DeleteImported);

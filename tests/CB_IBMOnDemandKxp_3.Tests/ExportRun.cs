@@ -63,12 +63,17 @@ namespace CB_IBMOnDemandKxp_3.Tests
             return folder;
         }
 
-        internal void Release()
+        internal void SaveSettings()
         {
             using (Stream output = File.Create(SettingsFile))
             {
                 Settings.Serialize(ExportConnector.StringId, output);
             }
+        }
+
+        internal void Release()
+        {
+            SaveSettings();
             Program.Release(new ExportConnector(), SettingsFile, new FolderBatch(BatchFolder));
         }
 

@@ -367,6 +367,7 @@ namespace CB_IBMOnDemandKxp_3._3
                 IndexFieldMapping = dlg.IndexFieldMapping;
                 DeleteImported = dlg.DeleteImported;
             }
+            dlg.Dispose();
         }
     }
 }

@@ -314,6 +314,12 @@ namespace CB_IBMOnDemandKxp_3._3.Dialogs
 				throw new Exception("The index files folder is not defined.");
 			}
 
+			if (null == lstFileType.SelectedItem)
+			{
+				lstFileType.Focus();
+				throw new Exception("The image file type is not defined.");
+			}
+
 			if (string.IsNullOrEmpty(FileExtension))
 			{
 				txtFileExtension.Focus();
@@ -424,6 +430,7 @@ namespace CB_IBMOnDemandKxp_3._3.Dialogs
 				node.SetValue(colExpress, dlg.KofaxField);
 				lstMapping.FocusedNode = node;
 			}
+			dlg.Dispose();
 
 		}
 
@@ -448,10 +455,12 @@ namespace CB_IBMOnDemandKxp_3._3.Dialogs
 						IndexFieldMappingDialog dlg = new IndexFieldMappingDialog(m_IndexFieldNames.ToArray(), IndexFieldMapping, i);
 						if (System.Windows.Forms.DialogResult.OK != dlg.ShowDialog())
 						{
+							dlg.Dispose();
 							break;
 						}
 						lstMapping.FocusedNode[colOnDemand] = dlg.OnDemandField;
 						lstMapping.FocusedNode[colExpress] = dlg.KofaxField;
+						dlg.Dispose();
 						return;
 					}
 				}
