@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
 
+using CB_IBMOnDemandKxp.OnDemand;
+using ExportHost;
 using Xunit;
 
 namespace CB_IBMOnDemandKxp_3.Tests
@@ -86,6 +89,8 @@ namespace CB_IBMOnDemandKxp_3.Tests
             {
                 run.AddDocument("doc1", 1, "Name=Ann");
                 string broken = run.AddDocument("doc2", 0, "Name=Bob");
+                // A leading dot in the extension must not keep the moved image from being deleted.
+                run.Settings.FileExtension = ".tif";
                 File.WriteAllText(Path.Combine(broken, "p000.png"), "not an image");
                 int tempFolderCount = ExportRun.TempFolderCount;
 
@@ -94,6 +99,43 @@ namespace CB_IBMOnDemandKxp_3.Tests
                 Assert.Empty(ExportRun.FileNames(run.Settings.IndexFilePath));
                 Assert.Empty(ExportRun.FileNames(run.Settings.ImageFilePath));
                 Assert.Equal(tempFolderCount, ExportRun.TempFolderCount);
+            }
+        }
+
+        [Fact]
+        public void PerDocumentFailureKeepsTheDocumentsAlreadyDone()
+        {
+            using (ExportRun run = new ExportRun())
+            {
+                run.AddDocument("doc1", 1, "Name=Ann");
+                string broken = run.AddDocument("doc2", 0, "Name=Bob");
+                File.WriteAllText(Path.Combine(broken, "p000.png"), "not an image");
+                run.Settings.ArdPerBatch = false;
+
+                Assert.ThrowsAny<Exception>(() => run.Release());
+
+                string[] indexFiles = ExportRun.FileNames(run.Settings.IndexFilePath);
+                Assert.Equal(new[] { indexFiles[0], indexFiles[0] + ".ind" }, indexFiles);
+                Assert.Equal(new[] { indexFiles[0] + ".tif" }, ExportRun.FileNames(run.Settings.ImageFilePath));
+            }
+        }
+
+        [Fact]
+        public void PerDocumentIndexFileIsClosedWhenItsDocumentFails()
+        {
+            using (ExportRun run = new ExportRun())
+            {
+                run.AddDocument("doc1", 1, "Name=Ann");
+                OnDemandConnector connector = new OnDemandConnector();
+                connector.Open(false, run.Settings.ImageFilePath, "tif", run.Settings.IndexFilePath, "", "GRP", "APP", 850, false);
+                int openFileCount = OpenFileCount;
+
+                // The image to move is missing, so the export fails once the index file is open.
+                Assert.ThrowsAny<IOException>(() => connector.ExportDocument(new FolderBatch(run.BatchFolder).Documents[0], Path.Combine(run.Root, "missing.tif"), new Dictionary<string, string>()));
+                connector.Close(false);
+
+                Assert.Equal(openFileCount, OpenFileCount);
+                Assert.Empty(ExportRun.FileNames(run.Settings.IndexFilePath));
             }
         }
 
@@ -158,6 +200,14 @@ namespace CB_IBMOnDemandKxp_3.Tests
                 string name = ExportRun.FileNames(run.Settings.IndexFilePath)[0];
                 Assert.Contains("GROUP_FILENAME:" + prefix + name + ".00001.tif", File.ReadAllLines(Path.Combine(run.Settings.IndexFilePath, name + ".ind")));
             }
+        }
+
+        /// <summary>
+        /// The files this process holds open, as Linux lists them.
+        /// </summary>
+        private static int OpenFileCount
+        {
+            get { return Directory.GetFiles("/proc/self/fd").Length; }
         }
 
         private static bool HasRedPixel(Bitmap image)

@@ -68,7 +68,7 @@ namespace CB_IBMOnDemandKxp.OnDemand
         {
             if (m_Connected)
             {
-                if (m_ArdPerBatch)
+                if (m_ArdPerBatch || !succeeded)
                 {
                     CloseArd(succeeded);
                 }
@@ -182,6 +182,8 @@ namespace CB_IBMOnDemandKxp.OnDemand
             if (!m_ArdPerBatch)
             {
                 CloseArd(true);
+                // The name is cleared, so a later failure doesn't delete this finished document.
+                m_ArdFileName = string.Empty;
             }
         }
 
@@ -263,7 +265,7 @@ namespace CB_IBMOnDemandKxp.OnDemand
         {
             if (!string.IsNullOrEmpty(paramFileName))
             {
-                foreach (string fileName in Directory.GetFiles(m_BatchImageFilePath, paramFileName + "*." + m_ImageFileExtension))
+                foreach (string fileName in Directory.GetFiles(m_BatchImageFilePath, paramFileName + "*." + m_ImageFileExtension.TrimStart(new char[] { '.' })))
                 {
                     System.IO.File.Delete(fileName);
                 }
