@@ -7,7 +7,7 @@ namespace CB_IBMOnDemandKxp_3._3.Dialogs
 {
     public partial class IndexFieldMappingDialog : XtraForm
     {
-        private readonly string[][] m_IndexFields;
+        private readonly string[][] m_IndexFieldMapping;
         private readonly int m_FieldIndex;
 
         internal string OnDemandField { get { return txtDestination.Text.Trim(); } }
@@ -19,7 +19,7 @@ namespace CB_IBMOnDemandKxp_3._3.Dialogs
         /// </summary>
         public IndexFieldMappingDialog(string[] kofaxFields, string[][] indexFieldMapping, int fieldIndex)
         {
-            m_IndexFields = indexFieldMapping;
+            m_IndexFieldMapping = indexFieldMapping;
             m_FieldIndex = fieldIndex;
 
             InitializeComponent();
@@ -53,9 +53,9 @@ namespace CB_IBMOnDemandKxp_3._3.Dialogs
 
                 // OnDemand names must be unique ignoring case; the row being edited is excluded so
                 // it can keep its own name.
-                for (int i = 0; i < m_IndexFields.Length; i++)
+                for (int i = 0; i < m_IndexFieldMapping.Length; i++)
                 {
-                    if (i != m_FieldIndex && String.Compare(onDemandFieldName, m_IndexFields[i][0], true) == 0)
+                    if (i != m_FieldIndex && String.Compare(onDemandFieldName, m_IndexFieldMapping[i][0], true) == 0)
                     {
                         txtDestination.Focus();
                         throw new Exception(string.Format("The field name {0} is already assigned.", onDemandFieldName));
