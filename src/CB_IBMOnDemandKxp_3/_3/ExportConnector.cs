@@ -222,7 +222,7 @@ namespace CB_IBMOnDemandKxp_3._3
         public IDictionary<string, string[]> ProductInfos(IDictionary<string, string[]> parameters)
         {
             IDictionary<string, string[]> results = new Dictionary<string, string[]>();
-            results.Add("CB.Id", new string[] { "0", this.Id.ToString(), this.Name, CB_IBMOnDemandKxp_3._3.ExportConnector.StringId, System.Reflection.Assembly.GetAssembly(this.GetType()).GetName().Version.ToString(), "Kofax Express,Export Connectors", "Kofax Express,3.3" });
+            results.Add("CB.Id", new string[] { "0", this.Id.ToString(), this.Name, StringId, System.Reflection.Assembly.GetAssembly(this.GetType()).GetName().Version.ToString(), "Kofax Express,Export Connectors", "Kofax Express,3.3" });
             results.Add("CB.Exp.Bin.DelIfLast", new string[] { "CB_ProductInfo.dll" });
             return results;
         }
@@ -311,7 +311,7 @@ namespace CB_IBMOnDemandKxp_3._3
         {
             using (Serializer writer = new Serializer(output))
             {
-                writer.Write((int)0);
+                writer.Write(0);
 
                 writer.Write(ImageFilePath);
                 writer.Write(IndexFilePath);
