@@ -111,6 +111,8 @@ namespace CB_IBMOnDemandKxp_3.Tests
                 string broken = run.AddDocument("doc2", 0, "Name=Bob");
                 File.WriteAllText(Path.Combine(broken, "p000.png"), "not an image");
                 run.Settings.ArdPerBatch = false;
+                // A leading dot in the extension is not doubled in the image name.
+                run.Settings.FileExtension = ".tif";
 
                 Assert.ThrowsAny<Exception>(() => run.Release());
 

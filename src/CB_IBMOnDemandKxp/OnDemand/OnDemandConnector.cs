@@ -44,7 +44,8 @@ namespace CB_IBMOnDemandKxp.OnDemand
 
             m_ArdPerBatch = ardPerBatch;
             m_BatchImageFilePath = imageFilePath;
-            m_ImageFileExtension = imageFileExtension;
+            // A leading dot is dropped, so image names don't double it and DeleteParamFiles finds them.
+            m_ImageFileExtension = imageFileExtension.TrimStart(new char[] { '.' });
             m_BatchIndexFilePath = indexFilePath;
             m_ServerImportPath = serverImportPath;
             m_ApplicationGroup = applicationGroup;
@@ -218,14 +219,13 @@ namespace CB_IBMOnDemandKxp.OnDemand
         )
         {
             // Per batch the document number is added with five digits, e.g. "X.ARD" and 7 give
-            // "X.ARD.00007.tif"; per document the name is just "X.ARD.tif". A leading dot in the
-            // extension is dropped so it is not doubled.
+            // "X.ARD.00007.tif"; per document the name is just "X.ARD.tif".
             string fileName = string.Format
             (
                 ardPerBatch ? "{0}.{1:D5}{2}" : "{0}{2}",
                 m_ArdFileName,
                 documentNumber,
-                "." + m_ImageFileExtension.TrimStart(new char[] { '.' })
+                "." + m_ImageFileExtension
             );
 
             System.IO.File.Move(sourceFileName, Path.Combine(m_BatchImageFilePath, fileName));
@@ -265,7 +265,7 @@ namespace CB_IBMOnDemandKxp.OnDemand
         {
             if (!string.IsNullOrEmpty(paramFileName))
             {
-                foreach (string fileName in Directory.GetFiles(m_BatchImageFilePath, paramFileName + "*." + m_ImageFileExtension.TrimStart(new char[] { '.' })))
+                foreach (string fileName in Directory.GetFiles(m_BatchImageFilePath, paramFileName + "*." + m_ImageFileExtension))
                 {
                     System.IO.File.Delete(fileName);
                 }
